@@ -9,7 +9,7 @@ public class AudioManager : MonoBehaviour
 
     public void playCategoryAtPos(AudioCategory category, Vector3 pos)
     {
-        if(category == AudioCategory.BOMBS)
+        if(category == AudioCategory.BLASTS)
         {
             int rand = Random.Range(0, blasts.Length);
             AudioSource.PlayClipAtPoint(blasts[rand], pos);
