@@ -163,7 +163,7 @@ public class JobTests
         Assert.Equal(24f, player.position.z, 0.7f);
         Play.Do("hold Space", "wait 0.2");
         Assert.True(player.position.y > 1.5f);
-        Play.Do("release Space", "wait 2");
+        Play.Do("wait 0.3", "release Space");
         Assert.Equal(1f, player.position.y, 0.01f);
         Play.Do("move 1 0", "wait 4", "move 0 0");
         Assert.True(player == null);
