@@ -36,6 +36,11 @@ public static class Program
         string rest = string.Join(" ", words.Skip(1));
         float[] numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
         bool key = Enum.GetNames(typeof(KeyCode)).Contains(rest);
+        if (!key && (words[0] == "key" || words[0] == "hold" || words[0] == "release"))
+        {
+            Console.WriteLine($"No key named '{rest}'");
+            return;
+        }
         KeyCode code = key ? Enum.Parse<KeyCode>(rest) : KeyCode.None;
         int count = words[0] == "look" || words[0] == "move" ? 2 : words[0] == "click" || words[0] == "scroll" || words[0] == "wait" ? 1 : 0;
         if (count > 0 && (numbers.Length != count || numbers.Any(float.IsNaN) || words[0] == "click" && numbers[0] != 0f && numbers[0] != 1f))
@@ -56,20 +61,10 @@ public static class Program
                 Engine.Step();
                 break;
             case "key":
-                if (!key)
-                {
-                    Console.WriteLine($"No key named '{rest}'");
-                    return;
-                }
                 Tap(down => Input.SetKey(code, down));
                 break;
             case "hold":
             case "release":
-                if (!key)
-                {
-                    Console.WriteLine($"No key named '{rest}'");
-                    return;
-                }
                 Input.SetKey(code, words[0] == "hold");
                 Engine.Step();
                 break;
