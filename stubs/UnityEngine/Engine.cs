@@ -27,10 +27,19 @@ namespace UnityEngine
             public IEnumerator steps;
             public float due;
 
-            // Runs to the next yield, or drops the coroutine when it ends.
+            // Runs to the next yield, or drops the coroutine when it ends or, logged, throws.
             public void Resume()
             {
-                if (!steps.MoveNext())
+                bool more = false;
+                try
+                {
+                    more = steps.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e);
+                }
+                if (!more)
                 {
                     routines.Remove(this);
                     return;
