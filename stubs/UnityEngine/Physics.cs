@@ -118,7 +118,7 @@ namespace UnityEngine
 
         internal static Collider[] Live()
         {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled).ToArray();
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
         }
 
         static bool Inside(Vector3 p, (Vector3 min, Vector3 max) box)
@@ -192,7 +192,7 @@ namespace UnityEngine
         // The frame's physics step: bodies move, new trigger overlaps are told, the mouse-over moves.
         internal static void Simulate()
         {
-            foreach (Rigidbody body in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Rigidbody>().ToArray())
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
                 if (body.useGravity)
                 {
