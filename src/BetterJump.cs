@@ -16,11 +16,11 @@ public class BetterJump : MonoBehaviour
     {
         if (moveScript.velocity.y < 0)
         {
-            moveScript.Move(moveScript.velocity + Vector3.up * Physics.gravity.y * (fallMultiplier - 1) * Time.deltaTime);
+            moveScript.Move(Vector3.up * Physics.gravity.y * (fallMultiplier - 1) * Time.deltaTime);
         }
         else if (moveScript.velocity.y > 0 && !Input.GetKey(KeyCode.Space))
         {
-            moveScript.Move(moveScript.velocity + Vector3.up * Physics.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime);
+            moveScript.Move(Vector3.up * Physics.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime);
         }
     }
 }

@@ -21,7 +21,7 @@ public class Enemy : MonoBehaviour
     {
         health -= amount;
 
-        if(health <= 0f)
+        if(health <= 0f && health + amount > 0f)
         {
             Die();
         }
@@ -53,10 +53,9 @@ public class Enemy : MonoBehaviour
             getNextNode();
         }
 
-        if(currentNodeIndex >= path.transform.childCount)
+        if(currentNode == null)
         {
-            EconomyManager.instance.letEnemyThrough();
-            Destroy(gameObject);
+            return;
         }
 
         float distanceThisFrame = speed * Time.deltaTime;

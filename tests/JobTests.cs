@@ -64,7 +64,10 @@ public class JobTests
         Play.Load();
         Engine.Run(10.1f);
         GameObject first = GameObject.FindGameObjectWithTag("Enemy");
-        Engine.Run(19.9f);
+        Engine.Run(23.9f);
+        Assert.True(first.transform.position.z < 5f);
+        Assert.Equal(15, EconomyManager.instance.lives);
+        Engine.Run(2f);
         Assert.True(first == null);
         Assert.Equal(14, EconomyManager.instance.lives);
         Assert.Equal("Money: $300\nLives: 14", Play.Find<Text>("Money Text").text);
@@ -165,6 +168,8 @@ public class JobTests
         Assert.True(player.position.y > 1.5f);
         Play.Do("wait 0.3", "release Space");
         Assert.Equal(1f, player.position.y, 0.01f);
+        Play.Do("key Space");
+        Assert.InRange(player.position.y, 1f, 2f);
         Play.Do("move 1 0", "wait 4", "move 0 0");
         Assert.True(player == null);
         Assert.Equal(0f, GameObject.FindGameObjectWithTag("Player").transform.position.z);
