@@ -31,8 +31,8 @@ public class GameManager : MonoBehaviour
 
     public void SpawnExplosionParticle(Vector3 pos)
     {
-        GameObject tO = Instantiate(explosionParticleOB, pos, Quaternion.identity);
-        Destroy(tO, 5f);
+        GameObject explosion = Instantiate(explosionParticleOB, pos, Quaternion.identity);
+        Destroy(explosion, 5f);
     }
 
     public void ReloadScene()
