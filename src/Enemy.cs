@@ -72,7 +72,5 @@ public class Enemy : MonoBehaviour
 
         Quaternion rot = Quaternion.LookRotation(directionTaken);
         transform.rotation = Quaternion.Lerp(transform.rotation, rot, 5 * Time.deltaTime);
-
-        float distanceFromNext = Vector3.Distance(transform.position, currentNode.position);
     }
 }

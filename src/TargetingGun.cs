@@ -25,7 +25,7 @@ public class TargetingGun : MonoBehaviour
         RaycastHit hit;
         if(Input.GetMouseButtonDown(0)) {
             if (Physics.Raycast(interactFrom.transform.position, interactFrom.transform.forward, out hit, targetingRange)) {
-                gm.turretTarget = (hit.collider.gameObject);
+                gm.turretTarget = hit.collider.gameObject;
                 UpdateTurretTargets();
                 gm.objectToHighlight = hit.collider.gameObject;
             }
